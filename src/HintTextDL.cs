@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace EscapeSystem {
+	public class HintTextDL : MonoBehaviour {
+	}
+}

@@ -1,0 +1,2 @@
+public class UI_Clear : UI_Panel {
+}

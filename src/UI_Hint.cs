@@ -1,0 +1,2 @@
+public class UI_Hint : UI_Panel {
+}

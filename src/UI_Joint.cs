@@ -1,0 +1,2 @@
+public class UI_Joint : UI_Panel {
+}

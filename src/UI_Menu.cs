@@ -1,0 +1,2 @@
+public class UI_Menu : UI_Panel {
+}

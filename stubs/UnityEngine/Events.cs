@@ -1,0 +1,24 @@
+// Stand-in for Unity's UnityEngine.Events: UnityEvent with its listeners, and UnityAction.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events {
+	public delegate void UnityAction();
+
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+	[Serializable]
+	public class UnityEvent {
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) {
+			listeners.Add(call);
+		}
+
+		public void Invoke() {
+			foreach (UnityAction call in listeners.ToArray()) {
+				call();
+			}
+		}
+	}
+}
