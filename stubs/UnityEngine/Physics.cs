@@ -24,7 +24,7 @@ namespace UnityEngine {
 		}
 
 		public Ray ScreenPointToRay(Vector3 position) {
-			return new Ray(position, new Vector3(0, 0, 1));
+			return new Ray(position);
 		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 position) {
@@ -32,14 +32,13 @@ namespace UnityEngine {
 		}
 	}
 
+	/// <summary>A ray straight into the screen from a point.</summary>
 	public struct Ray {
-		public Ray(Vector3 origin, Vector3 direction) {
+		public Ray(Vector3 origin) {
 			this.origin = origin;
-			this.direction = direction;
 		}
 
 		public Vector3 origin { get; }
-		public Vector3 direction { get; }
 	}
 
 	public struct RaycastHit {

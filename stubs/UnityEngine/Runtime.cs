@@ -6,10 +6,6 @@ using System.IO;
 
 namespace UnityEngine {
 	public static class Time {
-		public static float time {
-			get { return (float)Engine.now; }
-		}
-
 		public static float deltaTime {
 			get { return Engine.frameTime; }
 		}
