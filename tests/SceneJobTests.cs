@@ -81,8 +81,10 @@ public class SceneJobTests : SceneTest {
 			Engine.Build(null, typeof(AdInterstitial), typeof(SelectManager));
 			Engine.Advance(Frame);
 		});
-		string without_ad = Output(() => Load("StageSelect"));
-		without_ad += Output(() => Engine.Advance(Frame));
+		string without_ad = Output(() => {
+			Load("StageSelect");
+			Engine.Advance(Frame);
+		});
 		Assert.Contains("ad: stage select", with_ad);
 		Assert.DoesNotContain("ad: stage select", without_ad);
 	}

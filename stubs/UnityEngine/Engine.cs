@@ -85,13 +85,13 @@ namespace UnityEngine {
 				}
 			}
 			foreach (MonoBehaviour behaviour in behaviours) {
-				if (!behaviour.started && !behaviour.destroyed && behaviour.isActiveAndEnabled) {
+				if (!behaviour.started && behaviour.isActiveAndEnabled) {
 					behaviour.started = true;
 					Send(behaviour, "Start");
 				}
 			}
 			foreach (MonoBehaviour behaviour in behaviours) {
-				if (behaviour.started && !behaviour.destroyed && behaviour.isActiveAndEnabled) {
+				if (behaviour.started && behaviour.isActiveAndEnabled) {
 					Send(behaviour, "Update");
 				}
 			}
