@@ -496,6 +496,7 @@ public class Manager02 : GameManager {
 		yield return new WaitForSeconds(0.3f);
 		ui.tool.top.obj.SetActive(true);
 		ui.tool.action.obj.SetActive(true);
+		screen.blocker.SetActive(false);
 	}
 	IEnumerator IFireDragon(){
 		yield return new WaitForSeconds(1.2f);
@@ -504,6 +505,7 @@ public class Manager02 : GameManager {
 		yield return new WaitForSeconds(0.3f);
 		ui.tool.top.obj.SetActive(true);
 		ui.tool.action.obj.SetActive(true);
+		screen.blocker.SetActive(false);
 		// The lit firewood is granted only after the fire animation and tool restore, so the item
 		// popup is not hidden by the blocker.
 		GetFire();

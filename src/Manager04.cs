@@ -793,6 +793,7 @@ public class Manager04 : GameManager {
 		yield return new WaitForSeconds (0.3f);
 		ui.tool.top.obj.SetActive( true );
 		ui.tool.action.obj.SetActive( true );
+		screen.blocker.SetActive (false);
 	}
 
 }

@@ -503,5 +503,6 @@ public class Manager05 : GameManager
         yield return new WaitForSeconds(0.3f);
         ui.tool.top.obj.SetActive(true);
         ui.tool.action.obj.SetActive(true);
+        screen.blocker.SetActive(false);
     }
 }

@@ -246,7 +246,7 @@ public class Openning : MonoBehaviour {
 		yield return new WaitForSeconds (.6f);
 		opscene [4].SetActive (false);
 		opscene [5].SetActive (true);
-		// Unlike earlier scenes, fadechange is not reversed here before op06[0] appears.
+		fadechange.PlayReverse ();
 		yield return new WaitForSeconds (1.2f);
 		//背景前表示
 		op06[0].SetActive(true);

@@ -147,6 +147,22 @@ public class RuleTests : SceneTest {
 		Assert.Equal(Line("共通セリフ", 48), Shown(mana));
 	}
 
+	[Fact]
+	public void OnFireDragon_TheScreenBlockerComesDownWhenTheFireEnds() {
+		foreach (string stage in new[] { "Stage02", "Stage03", "Stage04", "Stage05" }) {
+			GameManager mana = Start<GameManager>(stage);
+			// Down at first, as the scenes have it.
+			mana.screen.blocker.SetActive(false);
+			Play("OnFireDragon\nwait 1.6");
+			Assert.False(mana.screen.blocker.activeSelf, stage);
+		}
+		Manager02 mana02 = Start<Manager02>("Stage02");
+		mana02.screen.blocker.SetActive(false);
+		Play("OnItemFireWood\nBackBtnAction\nOnFireDragon\nwait 1.6");
+		Assert.False(mana02.screen.blocker.activeSelf);
+		Assert.Equal("item_firewoodo_fire", mana02.up_screen.now_up);
+	}
+
 	static string Candy(string order) {
 		return string.Concat(order.Split(' ').Select(num => "OnCandyMake " + num + "\nwait " + (num == "2" ? "2.2" : "1.3") + "\n"));
 	}

@@ -9,6 +9,9 @@ public class SceneJobTests : SceneTest {
 	[Fact]
 	public void Openning_TellsTheStoryAndLoadsStage01() {
 		Load("Openning");
+		Openning opening = Find<Openning>();
+		// The scene's change fade covers the screen at 1.
+		opening.fadechange.to = 1f;
 		Play(@"
 			wait 7
 			OnBtn01
@@ -28,9 +31,9 @@ public class SceneJobTests : SceneTest {
 			OnBtn05
 			wait 2.5
 			OnBtn05
-			wait 9
-			OnBtn06
-			wait 3.5");
+			wait 9");
+		Assert.Equal(0f, opening.fadechange.value);
+		Play("OnBtn06\nwait 3.5");
 		Assert.Equal("Stage01", Scene);
 	}
 
