@@ -93,17 +93,17 @@ public class Manager05 : GameManager
     protected override void Gimmic(Transform obj3d = null, Transform obj2d = null)
     {
         base.Gimmic(obj3d, obj2d);
-        string transformName = string.Empty;
-        string transformName2 = string.Empty;
+        string name3d = string.Empty;
+        string name2d = string.Empty;
 
         if (obj3d != null)
         {
-            transformName = obj3d.name;
+            name3d = obj3d.name;
         }
 
         if (obj2d != null)
         {
-            transformName2 = obj2d.name;
+            name2d = obj2d.name;
         }
     }
     public override void LocationEvent(int screen_num)

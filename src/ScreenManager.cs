@@ -11,7 +11,6 @@ public class ScreenManager : MonoBehaviour {
 	public GameObject blocker;
 	public GameObject[] kuniku;
 
-	private static Dictionary<string, int> qt;
 	public void InitScreen() {
 		// Screen 0's starting position becomes the on-screen spot every screen is moved to.
 		center_pos = screen_set[0].transform.localPosition;	//focus_point   
