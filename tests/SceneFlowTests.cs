@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.Events;
 using Xunit;
 
-/// <summary>The opening, the stage select, the ending, the points and the contact trigger, one job each.</summary>
-public class SceneJobTests : SceneTest {
+/// <summary>The opening, the stage select, the ending, the points and the contact trigger, one test each.</summary>
+public class SceneFlowTests : SceneTest {
 	[Fact]
 	public void Openning_TellsTheStoryAndLoadsStage01() {
 		Load("Openning");
